@@ -26,11 +26,11 @@ public class GuiRoomComplete : GUIItemsManager
 		_Stars.texture = _ListStars[ miGotStar ];
 		
 		// The pattern number minus one picks the room image; for example, pattern 2 gives index 1.
-		// Index 4 is the last room, so the final title replaces the unlock image. Any other index
+		// Index 3, the office, is the last room, so the final title replaces the unlock image. Any other index
 		// must exist in _ListRespectiveRoom.
 		int iResPatternNum = ( labelManager.instance.CurrentParternNumber () - 1 );
 		
-		if ( iResPatternNum != 4 ) {
+		if ( iResPatternNum != 3 ) {
 			
 			_RoomUnlockTexture.texture = _ListRespectiveRoom[ iResPatternNum ];
 			

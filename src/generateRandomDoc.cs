@@ -25,10 +25,10 @@ public class generateRandomDoc : MonoBehaviour {
 	void generateNum(){
 		alreadyAssinged.Clear();
 		print ("isclear :" + alreadyAssinged.Count);
-		// A duplicate draw decrements i so that slot is drawn again; values come from 0 to 9 and
-		// are kept distinct.
+		// A duplicate draw decrements i so that slot is drawn again; values come from 0 to 39, the
+		// plain object numbers (40 is the "-" marker), and are kept distinct.
 		for(int i=0; i<lengthLevel; i++){
-			randomNum = Random.Range(0,10); // generate random number
+			randomNum = Random.Range(0,40); // generate random number
 				int j =0;
 				bool isScore = false;
 				for(j=0; j<alreadyAssinged.Count; j++){
