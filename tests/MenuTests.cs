@@ -202,6 +202,7 @@ public class MenuTests
 		using (Play play = new Play())
 		{
 			ScreenManagerHandler handler = play.Scene.Handler;
+			Assert.Equal(1, handler._ScreenManagerCount);
 			handler.AddScreenManager(play.Scene.Screens.gameObject);
 			Assert.Equal(1, handler._ScreenManagerCount);
 			handler.SetActiveScreenManagerGroup(new[] { "Other" });
