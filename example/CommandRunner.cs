@@ -148,16 +148,11 @@ public class CommandRunner
 			text.AppendLine("Level " + mScene.LevelText.text + "  Time " + mScene.TimeText.text + "  Left " + mScene.CountText.text);
 			text.AppendLine("Boards: " + string.Join(" | ", mScene.Boards.Select(Face)));
 			string view = (mScene.HintArrow.GetComponent<Renderer>().enabled ? "Hint arrow at " + mScene.HintArrow.transform.position + "  " : "")
-				+ "Camera " + MainCameraView();
+				+ "Camera turned " + mScene.MainCamera.transform.eulerAngles + " field of view " + mScene.MainCamera.fieldOfView.ToString("F0");
 			if (view != mLastView)
 				text.AppendLine(mLastView = view);
 		}
 		return text.ToString();
-	}
-
-	public string MainCameraView()
-	{
-		return "turned " + mScene.MainCamera.transform.eulerAngles + " field of view " + mScene.MainCamera.fieldOfView.ToString("F0");
 	}
 
 	// The face labelToFind reports as active is the one label writes to.
