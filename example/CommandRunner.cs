@@ -17,8 +17,6 @@ public class CommandRunner
 		mScene = scene;
 	}
 
-	static float FrameTime { get { return Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 30; } }
-
 	public static void Frames(int count)
 	{
 		for (int i = 0; i < count && !EngineStandIn.QuitRequested; i++)
@@ -44,7 +42,7 @@ public class CommandRunner
 			Frames(2);
 		}
 		else if (command == "wait" && float.TryParse(rest, out a))
-			Frames((int)Math.Round(a / FrameTime));
+			Frames((int)Math.Round(a / EngineStandIn.FrameTime));
 		else if (command == "drag" && words.Length == 3 && float.TryParse(words[1], out a) && float.TryParse(words[2], out b))
 		{
 			EngineStandIn.PressMouse(Screen.width / 2f, Screen.height / 2f);
@@ -116,7 +114,8 @@ public class CommandRunner
 		return screen == null ? new GUIItem[0] : Under(screen.transform).Select(t => t.GetComponent<GUIItem>()).Where(i => i != null && i.gameObject.activeInHierarchy).ToArray();
 	}
 
-	static Transform[] Under(Transform parent)
+	// Every transform below the parent, shown or not.
+	public static Transform[] Under(Transform parent)
 	{
 		return parent.Cast<Transform>().SelectMany(t => new[] { t }.Concat(Under(t))).ToArray();
 	}

@@ -48,17 +48,7 @@ public sealed class Play : IDisposable
 	// An object of the current screen, shown or not.
 	public GameObject Item(string name)
 	{
-		return Find(Scene.Screens.mcurGUIItemsManager.transform, name);
-	}
-
-	static GameObject Find(Transform parent, string name)
-	{
-		foreach (Transform child in parent)
-		{
-			GameObject found = child.name == name ? child.gameObject : Find(child, name);
-			if (found != null) return found;
-		}
-		return null;
+		return CommandRunner.Under(Scene.Screens.mcurGUIItemsManager.transform).First(t => t.name == name).gameObject;
 	}
 
 	public Id Thing(string name)

@@ -110,7 +110,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit { distance = float.MaxValue };
-			foreach (GameObject go in EngineStandIn.mObjects.Where(g => g.IsRunning).ToList())
+			foreach (GameObject go in EngineStandIn.mObjects.Where(g => g.IsRunning))
 			{
 				BoxCollider box = go.GetComponent<BoxCollider>();
 				N.Matrix4x4 inverse;

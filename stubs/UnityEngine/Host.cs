@@ -128,10 +128,13 @@ namespace UnityEngine
 
 		public static bool QuitRequested { get; internal set; }
 
+		// 1 / Application.targetFrameRate when that is set, else 1/30.
+		public static float FrameTime { get { return Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 30; } }
+
 		// Start runs once before a behaviour's first Update; objects made during a frame update from the next.
 		public static void Frame()
 		{
-			Time.deltaTime = Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 30;
+			Time.deltaTime = FrameTime;
 			Time.time += Time.deltaTime;
 			List<MonoBehaviour> behaviours = mObjects.Where(g => g.IsRunning).SelectMany(g => g.mComponents.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour b in behaviours)
@@ -143,15 +146,21 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours)
 				if (Runs(b))
 					Send(b, "Update");
-			Input.mbDown = Input.mbUp = Input.mbEscape = false;
-			Input.mDelta = Vector3.zero;
-			Input.mTouches = new Touch[0];
+			ClearFrameInput();
 			foreach (Object o in mDestroyQueue.ToList())
 				if (o is GameObject)
 					Remove((GameObject)o);
 				else
 					((Component)o).mbDestroyed = ((Component)o).gameObject.mComponents.Remove((Component)o);
 			mDestroyQueue.Clear();
+		}
+
+		// Presses, releases, the back key, mouse movement and touches last one frame.
+		static void ClearFrameInput()
+		{
+			Input.mbDown = Input.mbUp = Input.mbEscape = false;
+			Input.mDelta = Vector3.zero;
+			Input.mTouches = new Touch[0];
 		}
 
 		static bool Runs(MonoBehaviour b)
@@ -244,9 +253,9 @@ namespace UnityEngine
 		{
 			mObjects.Clear();
 			mDestroyQueue.Clear();
-			Input.mbDown = Input.mbUp = Input.mbHeld = Input.mbEscape = false;
-			Input.mPosition = Input.mDelta = Vector3.zero;
-			Input.mTouches = new Touch[0];
+			ClearFrameInput();
+			Input.mbHeld = false;
+			Input.mPosition = Vector3.zero;
 			Time.time = Time.deltaTime = 0;
 			Application.targetFrameRate = -1;
 			Screen.width = 1024;
