@@ -55,7 +55,7 @@ namespace UnityEngine
 		public void Play()
 		{
 			if (!mute)
-				Console.WriteLine("Sound: " + (clip == null ? "none" : clip.name));
+				PlayClipAtPoint(clip, transform.position);
 		}
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
