@@ -725,7 +725,7 @@ public class labelManager : MonoBehaviour  {
 				
 				stopMove = false;
        			
-				for (int i = 0; i < labels.Length; i++) {
+				for (int i = 0; i < labels.Length && callHintOnce; i++) {
 					
 					string CheckLabel =  labels[i].GetComponent<label>().CurrentItermName();
 					
