@@ -368,8 +368,6 @@ public class labelManager : MonoBehaviour  {
 		
 		CurrentQuickHintCount();	
 		
-		float ScaleTime = 0;	
-		
 		BegainnumCounts = true;
 		
 		miInc = 0;		
@@ -703,14 +701,14 @@ public class labelManager : MonoBehaviour  {
 	}
 	
 	void OnClickEffect(Vector3 pos) {
-    	ParticleEmitter newProjectile = Instantiate(firework, pos, Quaternion.identity) as ParticleEmitter;
+    	Instantiate(firework, pos, Quaternion.identity);
 	}
 
 
     void OnClickEffectFinishing() {
-		ParticleEmitter newProjectile = Instantiate(FinishFirework, new Vector3(19.0f,  2.0f,0.0f), Quaternion.identity) as ParticleEmitter;
-		ParticleEmitter newProjectile1 = Instantiate(FinishFirework, new Vector3(25.0f,  2.0f,0.0f), Quaternion.identity) as ParticleEmitter;
-		ParticleEmitter newProjectile2 = Instantiate(FinishFirework, new Vector3(22.0f,  2.0f,0.0f), Quaternion.identity) as ParticleEmitter;
+		Instantiate(FinishFirework, new Vector3(19.0f,  2.0f,0.0f), Quaternion.identity);
+		Instantiate(FinishFirework, new Vector3(25.0f,  2.0f,0.0f), Quaternion.identity);
+		Instantiate(FinishFirework, new Vector3(22.0f,  2.0f,0.0f), Quaternion.identity);
 	}
 
 	void HintEffect()
@@ -744,9 +742,9 @@ public class labelManager : MonoBehaviour  {
 								continue;
 							}
 						
-							string castPodType = child.GetComponent<Id>().getID();
+							string ObjectId = child.GetComponent<Id>().getID();
 						
-							if(CheckLabel == castPodType)
+							if(CheckLabel == ObjectId)
 							{
 														
 								sound.GetComponent<sounds>().audioHint();
