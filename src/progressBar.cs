@@ -10,7 +10,7 @@ public class progressBar : MonoBehaviour {
 	public Transform _bar;
 	public Transform _AnchorBar;
 	private bool mbInitfalg;
-	private bool mfStartProgress;
+	private bool mbStartProgress;
 	private float mfInitTime;
 	private float mfDelayTime;
 	private float mfTimeDiff;
@@ -27,7 +27,7 @@ public class progressBar : MonoBehaviour {
 	
 		// Ready to accept a start request; timeProgressInit does nothing while this is false.
 		mbInitfalg = true;
-		mfStartProgress = false;
+		mbStartProgress = false;
 		mfInitTime = 0.0f;
 		mfDelayTime = 0.0f;
 		mfTimeDiff = 0.0f;
@@ -57,7 +57,7 @@ public class progressBar : MonoBehaviour {
 			// Time.time is scaled time, so a time scale of 0 holds the bar still.
 			mfInitTime = Time.time;
 			mfCurrentSizeScale = _bar.transform.localScale.x;
-			mfStartProgress = true;
+			mbStartProgress = true;
 			mbInitfalg = false;
 		}
 	}
@@ -67,7 +67,7 @@ public class progressBar : MonoBehaviour {
 	//..............................
 	private void StartProgressg()
 	{
-		if(mfStartProgress)
+		if(mbStartProgress)
 		{
 			mfTimeDiff = Time.time - mfInitTime; // time difference b/n the start time and current time
 
@@ -83,7 +83,7 @@ public class progressBar : MonoBehaviour {
 				// Flags are reset before the callback, so labelManager can start a new run from
 				// inside processCompletesForHint.
 				mbInitfalg = true;
-				mfStartProgress = false;
+				mbStartProgress = false;
 				_HintProgress.active = false;
 				gameObject.GetComponent<labelManager>().processCompletesForHint(true);
 			}
@@ -97,7 +97,7 @@ public class progressBar : MonoBehaviour {
 	public void ResetAndStopProgress()
 	{
 		mbInitfalg = true;
-		mfStartProgress = false;
+		mbStartProgress = false;
 		_HintProgress.active = false;
 		// Reports false even when no run was in progress.
 		gameObject.GetComponent<labelManager>().processCompletesForHint(false);
