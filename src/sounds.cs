@@ -9,10 +9,10 @@ using UnityEngine;
 public class sounds : MonoBehaviour {
 
 	// public audio clips
-	public AudioClip _audioTimer;
 	/// <summary>
 	/// Each clip below is played by one method, and only when mbMute is false.
 	/// </summary>
+	public AudioClip _audioTimer;
 	public AudioClip _audioLevelBoardChange;
 	public AudioClip _audioCorrectSelection;
 	public AudioClip _audioLevelWorngSelection;
