@@ -48,8 +48,8 @@ public class menus : MonoBehaviour {
 		
 		// coreStart is 0 on first run, so 3 quick hints are granted once and coreStart 1 stops
 		// repeats.
-		int qHint 									= PlayerPrefs.GetInt("coreStart");
- 		 if( qHint == 0) {
+		int coreStart 								= PlayerPrefs.GetInt("coreStart");
+ 		 if( coreStart == 0) {
 			PlayerPrefs.SetInt("quickHint", 3);
 			PlayerPrefs.SetInt("coreStart", 1);
 		}
