@@ -143,9 +143,9 @@ public class GameScene
 		Manager._ScreenMag = Screens;
 		Manager._menuTune = Art<AudioClip>("menu tune");
 		Manager._GameplayTune = Art<AudioClip>("gameplay tune");
-		string[] roomNames = { "Garden", "BedRoom", "StoreRoom", "Office" };
+		string[] roomNames = { "Garden", "BedRoom", "StoreRoom", "Office" }, names = Names();
 		for (int i = 0; i < 4; i++)
-			Rooms[i] = BuildRoom(roomNames[i]);
+			Rooms[i] = BuildRoom(roomNames[i], names);
 		Manager.levelPrefabs = Rooms;
 
 		Background = Make("Background", null);
@@ -246,10 +246,9 @@ public class GameScene
 
 	// One object per number the level tables draw (COINS twice, for 22 and 31), in a grid facing the
 	// main camera, at the spot labelManager places the room.
-	GameObject BuildRoom(string roomName)
+	GameObject BuildRoom(string roomName, string[] names)
 	{
 		GameObject room = Prefab(roomName);
-		string[] names = Names();
 		int slot = 0;
 		for (int number = 0; number < 48; number++)
 		{
